@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts as a fresh install: no saved data, signed out, ads ready, at the Menu.</summary>
+public abstract class Play
+{
+    protected Play() {
+        Environment.SetEnvironmentVariable("ADS", null);
+        Environment.SetEnvironmentVariable("PLAYGAMES", null);
+        PlayerPrefs.DeleteAll();
+        GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+        Program.Launch();
+    }
+
+    protected static T Get<T>(string name) {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    protected static string Text(string name) {
+        return Get<UnityEngine.UI.Text>(name).text;
+    }
+
+    protected static string Icon(string name) {
+        return Get<UnityEngine.UI.Image>(name).sprite.name;
+    }
+
+    /// <summary>What the game prints while it runs the action.</summary>
+    protected static string Printed(Action action) {
+        var was = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try {
+            action();
+        } finally {
+            Console.SetOut(was);
+        }
+        return output.ToString();
+    }
+}
