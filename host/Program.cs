@@ -19,7 +19,6 @@ public static class Program
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
         Engine.Frame();
-        Engine.Frame();
     }
 
     public static void Execute(string line) {
@@ -66,7 +65,12 @@ public static class Program
 
     public static void Show() {
         Console.WriteLine("scene: " + Engine.scene);
+        var camera = Camera.main;
         foreach (var o in Engine.Active()) {
+            var sprite = o.GetComponent<SpriteRenderer>();
+            if (sprite != null && camera != null && Math.Abs(o.transform.position.y - camera.transform.position.y) <= camera.orthographicSize) {
+                Console.WriteLine(Path(o) + " [" + sprite.sprite.name + "] at " + (Vector2)o.transform.position);
+            }
             var text = o.GetComponent<Text>();
             var image = o.GetComponent<Image>();
             if (text != null) Console.WriteLine(Path(o) + ": " + text.text);

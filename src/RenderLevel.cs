@@ -114,7 +114,7 @@ public class RenderLevel : MonoBehaviour
 
     /// <summary>
     /// Places one left and one right wall on the same row. A slot is taken only if the next slot is
-    /// also free. With no such pair nothing is placed, yet yPos still advances by 1.5.
+    /// also free. yPos advances by 1.5 only when the row was placed, so a full pool leaves no gap.
     /// </summary>
     void InstantiateWall()
     {
@@ -134,10 +134,10 @@ public class RenderLevel : MonoBehaviour
             {
                 walls[i].transform.position = new Vector3(xPosR, yPos);
                 walls[i].SetActive(true);
+                yPos += 1.5f;
                 break;
             }
         }
-        yPos += 1.5f;
     }
 
     /// <summary>
@@ -175,8 +175,8 @@ public class RenderLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Ten rows raise the wall line by 15 units while the camera trigger moves only 5, so walls
-    /// stay ahead of the camera.
+    /// Lays up to ten rows, as many as the pool has free walls for, each time the camera trigger
+    /// moves 5, so walls stay ahead of the camera.
     /// </summary>
     void SpawnChunk()
     {

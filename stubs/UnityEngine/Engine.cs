@@ -45,10 +45,7 @@ namespace UnityEngine
             Time.unscaledTime += step;
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in Behaviours().Where(b => !b.started)) {
-                b.started = true;
-                Send(b, "Start");
-            }
+            StartAll();
             if (Time.timeScale > 0) {
                 Broadcast("FixedUpdate");
                 Physics2D.Step(step);
@@ -78,6 +75,15 @@ namespace UnityEngine
             scenes[name]();
             foreach (var o in objects.Skip(built).Where(o => o.transform.parent == null).ToList()) Wake(o);
             Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
+            StartAll();
+        }
+
+        /// <summary>Start, before a behaviour's first frame.</summary>
+        static void StartAll() {
+            foreach (var b in Behaviours().Where(b => !b.started)) {
+                b.started = true;
+                Send(b, "Start");
+            }
         }
 
         static GameObject Root(GameObject o) {

@@ -89,8 +89,8 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) {
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Send(b, methodName);
+        public void SendMessage(string methodName, object value = null) {
+            foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Send(b, methodName, value);
         }
 
         /// <summary>Active objects only.</summary>
