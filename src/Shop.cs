@@ -104,6 +104,7 @@ public class Shop : MonoBehaviour
             PlayerPrefs.SetInt("Coins", coins);
             PlayerPrefs.SetInt("boughtSkin" + skin.ToString(), 0);
             PlayerPrefs.SetInt("SelectedSkin", skin);
+            selectedSkin = skin;
 
             // Achievements are sent only when signed in. Otherwise the purchase still stands
             // without them.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,12 @@ public abstract class Play
 
     protected static string Icon(string name) {
         return Get<UnityEngine.UI.Image>(name).sprite.name;
+    }
+
+    /// <summary>An achievement's progress as the Play Games list shows it.</summary>
+    protected static double Achievement(string id) {
+        var line = Printed(Social.ShowAchievementsUI).Split('\n').FirstOrDefault(l => l.Trim().StartsWith(id + ":"));
+        return line == null ? 0 : double.Parse(line.Split(':')[1]);
     }
 
     /// <summary>What the game prints while it runs the action.</summary>
