@@ -193,7 +193,7 @@ public static class Scenes
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0) {
         var o = new GameObject(name);
         if (parent) o.transform.parent = parent.transform;
-        o.transform.position = new Vector3(x, y);
+        o.transform.position = (parent ? parent.transform.position : new Vector3()) + new Vector3(x, y);
         return o;
     }
 

@@ -71,6 +71,7 @@ namespace UnityEngine
             objects.RemoveAll(o => o.destroyed);
             scene = name;
             pending = null;
+            labels.Clear();
             int built = objects.Count;
             scenes[name]();
             foreach (var o in objects.Skip(built).Where(o => o.transform.parent == null).ToList()) Wake(o);
