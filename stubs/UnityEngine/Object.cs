@@ -17,10 +17,7 @@ namespace UnityEngine
 
         /// <summary>Clones a GameObject with its children and its components' field values.</summary>
         public static Object Instantiate(Object original) {
-            var copy = ((GameObject)original).Clone(null);
-            copy.name += "(Clone)";
-            Engine.Wake(copy);
-            return copy;
+            return Instantiate(original, ((GameObject)original).transform.position, Quaternion.identity);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
