@@ -76,8 +76,9 @@ public static class Scenes
         controller.skins = Sprites(skins.SelectMany(n => new[] { n + " a", n + " b" }).ToArray());
         controller.alias = new[] { 0, 2, 4, 6, 8 };
         controller.wallLayer = new LayerMask { value = 1 << 8 };
-        Obj("Shield", player).AddComponent<SpriteRenderer>().sprite = new Sprite("shield");
-        player.transform.FindChild("Shield").gameObject.SetActive(false);
+        var shieldSprite = Obj("Shield", player);
+        shieldSprite.AddComponent<SpriteRenderer>().sprite = new Sprite("shield");
+        shieldSprite.SetActive(false);
         var shield = Button("ShieldBtn", controller.ActivateShield);
         shield.tag = "ShieldBtn";
         Image("Progress", "progress", false, shield);
