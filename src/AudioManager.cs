@@ -18,6 +18,8 @@ public class AudioManager : MonoBehaviour {
         if (!created) {
             DontDestroyOnLoad(this.gameObject);
             created = true;
+            // The scene that the game starts with gets no OnLevelWasLoaded, and it is build index 0.
+            OnLevelWasLoaded(0);
         } else {
             Destroy(this.gameObject);
         }

@@ -71,6 +71,7 @@ public class Menu : MonoBehaviour {
             });
         } else {
             GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+            PlayerPrefs.DeleteKey("AutomatedSignIn");
             signInBtn.text = "Sign In";
         }
     }

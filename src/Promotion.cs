@@ -26,9 +26,9 @@ public class Promotion : MonoBehaviour {
 				Promo_id = 1;
 			}
 
-			// After that, the coin offer appears on every third visit, when the counter comes back
-			// to 3.
-			if (PlayerPrefs.GetInt("ShopEntered", 0) == 3) {
+			// After that, the coin offer appears on every third visit: the first one with an ad ready
+			// once the counter has reached 3.
+			if (PlayerPrefs.GetInt("ShopEntered", 0) >= 3) {
 				switch (Promo_id) {
 					case 0:
 						Promo_text.text = "Watch a video and get this character for free!";

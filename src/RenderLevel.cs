@@ -190,9 +190,9 @@ public class RenderLevel : MonoBehaviour
 
     void SpawnObstacles()
     {
-        // Once iterator reaches the last row index the pattern is dropped, and the empty array
+        // Once iterator has passed the last row the pattern is dropped, and the empty array
         // forces a new draw below.
-        if (obstacleId.GetUpperBound(0) == iterator)
+        if (obstacleId.GetUpperBound(0) < iterator)
         {
             iterator = 0;
             obstacleId = new int[0, 0];
@@ -248,8 +248,8 @@ public class RenderLevel : MonoBehaviour
                     InstantiateObstacle(obstacleId[iterator,0], 1);
             }
                  
-            // Holds iterator at the last index so the row lookup never goes out of bounds.
-            if(iterator < obstacleId.GetUpperBound(0)){ 
+            // Moves past the last row too, so the next call drops the pattern before a lookup.
+            if(iterator <= obstacleId.GetUpperBound(0)){ 
                 iterator++;
             }
         }

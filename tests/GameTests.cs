@@ -55,6 +55,18 @@ public class GameTests : Play
     }
 
     [Fact]
+    public void ObstaclesComeInWholePatternsSoNeitherSideRunsAhead() {
+        Engine.Frame();
+        var spikes = Engine.Active().Where(o => o.tag == "Obstacle").OrderBy(o => o.transform.position.y).ToList();
+        Assert.Equal(8, spikes.Count);
+        int lead = 0;
+        foreach (var spike in spikes) {
+            lead += Math.Sign(spike.transform.position.x);
+            Assert.InRange(lead, -1, 1);
+        }
+    }
+
+    [Fact]
     public void OnlyTapsInTheMiddleOfTheScreenJump() {
         Engine.Run(1);
         float wall = player.transform.position.x;

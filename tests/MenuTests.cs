@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -15,6 +17,20 @@ public class MenuTests : Play
         Assert.True(music.mute);
         Assert.Equal("sound off", Icon("Sound"));
         Assert.Equal("music off", Icon("Music"));
+    }
+
+    [Fact]
+    public void MusicCanBeMutedInTheSceneThatTheGameStartsWith() {
+        var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        start.WorkingDirectory = Directory.CreateTempSubdirectory().FullName;
+        start.ArgumentList.Add(typeof(Program).Assembly.Location);
+        var host = Process.Start(start);
+        host.StandardInput.Write("click Music\nshow\n");
+        host.StandardInput.Close();
+        string output = host.StandardOutput.ReadToEnd();
+        host.WaitForExit();
+        Assert.Equal(0, host.ExitCode);
+        Assert.Contains("Music [music off]", output);
     }
 
     [Fact]
@@ -44,6 +60,8 @@ public class MenuTests : Play
         Program.Click("SignIn");
         Assert.False(Social.localUser.authenticated);
         Assert.Equal("Sign In", Text("Label"));
+        Program.Launch();
+        Assert.False(Social.localUser.authenticated);
     }
 
     [Fact]

@@ -113,5 +113,12 @@ public class ScreensTests : Play
         Assert.Null(GameObject.Find("PromoImage"));
         Program.Click("ClosePromo");
         Assert.Null(GameObject.Find("Promo"));
+        Visit("Shop");
+        Visit("Shop");
+        System.Environment.SetEnvironmentVariable("ADS", "none");
+        Visit("Shop");
+        System.Environment.SetEnvironmentVariable("ADS", null);
+        Visit("Shop");
+        Assert.NotNull(GameObject.Find("Promo"));
     }
 }

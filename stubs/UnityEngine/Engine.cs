@@ -18,6 +18,7 @@ namespace UnityEngine
         public static readonly List<string> labels = new List<string>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static string pending;
+        static bool started;
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -75,7 +76,9 @@ namespace UnityEngine
             int built = objects.Count;
             scenes[name]();
             foreach (var o in objects.Skip(built).Where(o => o.transform.parent == null).ToList()) Wake(o);
-            Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
+            // As in Unity, the scene that the game starts with gets no OnLevelWasLoaded.
+            if (started) Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
+            started = true;
             StartAll();
         }
 

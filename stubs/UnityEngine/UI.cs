@@ -41,7 +41,8 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         /// <summary>At the end of the frame the scene's objects but those kept by DontDestroyOnLoad are
-        /// destroyed, the host builds the named scene and every object gets OnLevelWasLoaded.</summary>
+        /// destroyed, the host builds the named scene and, but for the first scene, every object gets
+        /// OnLevelWasLoaded.</summary>
         public static void LoadScene(string sceneName) { Engine.pending = sceneName; }
         public static Scene GetActiveScene() { return new Scene { name = Engine.scene }; }
     }
