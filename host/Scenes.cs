@@ -209,8 +209,7 @@ public static class Scenes
     }
 
     static GameObject Button(string name, Action click, GameObject parent = null) {
-        var o = Obj(name, parent);
-        o.AddComponent<Image>().sprite = new Sprite("button");
+        var o = Image(name, "button", true, parent);
         var button = o.AddComponent<Button>();
         if (click != null) button.onClick.AddListener(click);
         return o;

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static readonly List<string> labels = new List<string>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static string pending;
-        static bool started;
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -70,15 +69,15 @@ namespace UnityEngine
         static void Load(string name) {
             foreach (var o in objects.Where(o => !Root(o).keep)) Object.Destroy(o);
             objects.RemoveAll(o => o.destroyed);
+            // As in Unity, the scene that the game starts with gets no OnLevelWasLoaded.
+            bool first = scene == null;
             scene = name;
             pending = null;
             labels.Clear();
             int built = objects.Count;
             scenes[name]();
             foreach (var o in objects.Skip(built).Where(o => o.transform.parent == null).ToList()) Wake(o);
-            // As in Unity, the scene that the game starts with gets no OnLevelWasLoaded.
-            if (started) Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
-            started = true;
+            if (!first) Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(name));
             StartAll();
         }
 
