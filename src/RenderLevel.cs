@@ -57,8 +57,7 @@ public class RenderLevel : MonoBehaviour
     static T GetPattern<T>()
     {
         var v = Enum.GetValues(typeof(T));
-        var result = (T)v.GetValue(UnityEngine.Random.Range(0, v.Length));
-        return result;
+        return (T)v.GetValue(UnityEngine.Random.Range(0, v.Length));
     }
 
     Pattern pattern;
@@ -77,7 +76,7 @@ public class RenderLevel : MonoBehaviour
         yPos = cam.ScreenToWorldPoint(new Vector3(0, yPos, 0)).y;
 
         // Cache the positions
-        xPosL = cam.ScreenToWorldPoint(new Vector3(38, 0, 0)).x;
+        xPosL = cam.ScreenToWorldPoint(new Vector3(tileWidth, 0, 0)).x;
         // The right column sits tileWidth pixels in from the right edge, mirroring the 38-pixel
         // inset on the left.
         xPosR = cam.ScreenToWorldPoint(new Vector3(cam.pixelWidth - tileWidth, 0, 0)).x;
