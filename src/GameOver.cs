@@ -21,10 +21,10 @@ public class GameOver : MonoBehaviour {
         // Online reporting only when signed in; otherwise the leaderboard button is disabled and
         // dimmed.
         if (Social.localUser.authenticated) {
-            Social.ReportScore((long)scorePoints, GPGSIds.leaderboard_leaderboards, (bool success) => {
+            Social.ReportScore(scorePoints, GPGSIds.leaderboard_leaderboards, (bool success) => {
             });
             // Increments by the whole score, so this achievement counts total points across runs.
-            GooglePlayGames.PlayGamesPlatform.Instance.IncrementAchievement(GPGSIds.achievement_pixel_addict, (int)scorePoints, (bool success) => {
+            GooglePlayGames.PlayGamesPlatform.Instance.IncrementAchievement(GPGSIds.achievement_pixel_addict, scorePoints, (bool success) => {
             });
             GooglePlayGames.PlayGamesPlatform.Instance.IncrementAchievement(GPGSIds.achievement_pixel_square_meter, 1, (bool success) => {
             });
