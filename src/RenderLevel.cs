@@ -248,9 +248,7 @@ public class RenderLevel : MonoBehaviour
             }
                  
             // Moves past the last row too, so the next call drops the pattern before a lookup.
-            if(iterator <= obstacleId.GetUpperBound(0)){ 
-                iterator++;
-            }
+            iterator++;
         }
     }
 
